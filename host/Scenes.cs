@@ -1,0 +1,13 @@
+// The scene builders: each builds its scene's objects as the scene file would.
+using UnityEngine;
+
+namespace Host
+{
+	public static class Scenes
+	{
+		/// <summary>Registers every scene's builder with the engine.</summary>
+		public static void Register()
+		{
+		}
+	}
+}
