@@ -7,7 +7,7 @@ namespace MoreMountains.InfiniteRunnerEngine
 	{
 		public static void TriggerEvent(string eventName)
 		{
-			throw new System.NotImplementedException("2D physics stand-in and the runner engine's helpers");
+			// Nothing in the project listens to a named event, so there is no one to call.
 		}
 	}
 }

@@ -9,5 +9,11 @@ namespace MoreMountains.InfiniteRunnerEngine
 	{
 		public static LevelManager Instance { get; protected set; }
 		public float Speed;
+
+		/// The level's manager is the one in the scene
+		protected virtual void Awake()
+		{
+			Instance = this;
+		}
 	}
 }

@@ -10,7 +10,7 @@ namespace MoreMountains.Tools
 		/// Casts a ray; the draw arguments draw nothing, there is no renderer
 		public static RaycastHit2D RayCast(Vector2 rayOriginPoint, Vector2 rayDirection, float rayDistance, LayerMask mask, bool debug, Color color)
 		{
-			throw new System.NotImplementedException("2D physics stand-in and the runner engine's helpers");
+			return Physics2D.Raycast(rayOriginPoint, rayDirection, rayDistance, mask);
 		}
 	}
 }

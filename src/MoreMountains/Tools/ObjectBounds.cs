@@ -9,7 +9,15 @@ namespace MoreMountains.Tools
 	{
 		public virtual Bounds GetBounds()
 		{
-			throw new System.NotImplementedException("2D physics stand-in and the runner engine's helpers");
+			if (GetComponent<Renderer>() != null)
+			{
+				return GetComponent<Renderer>().bounds;
+			}
+			if (GetComponent<Collider2D>() != null)
+			{
+				return GetComponent<Collider2D>().bounds;
+			}
+			return new Bounds(Vector3.zero, Vector3.zero);
 		}
 	}
 }
