@@ -43,6 +43,7 @@ public class GameCenterManagerScript : SingletonMonoBehaviour<GameCenterManagerS
 	/// </summary>
 	void Auth()
 	{
+		Social.localUser.Authenticate(AuthCallBack);
 	}
 	
 	/// <summary>
@@ -86,6 +87,7 @@ public class GameCenterManagerScript : SingletonMonoBehaviour<GameCenterManagerS
 		if (!GameCenterOn){
 			return;
 		}
+		Social.ReportScore(score, iPhoneLeaderboardIDs[(int)lno], ReportScoreCallBack);
 	}
 	
 	/// <summary>
@@ -109,6 +111,7 @@ public class GameCenterManagerScript : SingletonMonoBehaviour<GameCenterManagerS
 		{
 			return;
 		}
+		Social.ShowLeaderboardUI();
 	}
 	
 	
@@ -119,6 +122,7 @@ public class GameCenterManagerScript : SingletonMonoBehaviour<GameCenterManagerS
 		if (!GameCenterOn){
 			return;
 		}
+		Social.ReportProgress(iPhoneAchieveIDs[(int)ano], per, ReportAchieveCallBack);
 	}
 	
 	/// <summary>
@@ -136,5 +140,6 @@ public class GameCenterManagerScript : SingletonMonoBehaviour<GameCenterManagerS
 	/// ゲームセンターのAchieveを表示する
 	/// </summary>
 	public void ShowAchieve(){
+		if (!this.AuthIfNeeded()) Social.ShowAchievementsUI();
 	}
 }

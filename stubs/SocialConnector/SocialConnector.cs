@@ -1,7 +1,16 @@
 // Stand-in for SocialConnector: records and prints what is shared.
-using System;
+using System.Collections.Generic;
+using UnityEngine;
 
 public static class SocialConnector
 {
-	public static void Share(string text, string url, string textureUrl) { throw new NotImplementedException("The game starts: host, title and story scenes, ads, share and sign-in"); }
+	/// <summary>The texts shared since the engine started.</summary>
+	public static readonly List<string> Shared = new List<string>();
+	static SocialConnector() { Engine.Resetting += Shared.Clear; }
+
+	public static void Share(string text, string url, string textureUrl)
+	{
+		Shared.Add(text);
+		Debug.Log("SocialConnector.Share: " + text + " " + url + (string.IsNullOrEmpty(textureUrl) ? "" : " image " + textureUrl));
+	}
 }
