@@ -9,6 +9,7 @@ namespace Host
 		public static void Register()
 		{
 			Engine.RegisterScene("TitleScene", TitleScene.Build);
+			Engine.RegisterScene("ChangeMainScene", ChangeMainScene.Build);
 		}
 	}
 }

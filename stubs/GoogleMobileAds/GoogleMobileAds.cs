@@ -80,8 +80,9 @@ namespace GoogleMobileAds.Api
 		readonly string adUnitId;
 		bool loaded, destroyed;
 
-		/// <summary>Whether this interstitial is on screen now.</summary>
-		public bool Showing { get; private set; }
+		/// <summary>The interstitial on screen now, or null.</summary>
+		public static InterstitialAd OnScreen { get; private set; }
+		static InterstitialAd() { Engine.Resetting += () => OnScreen = null; }
 
 		public InterstitialAd(string adUnitId)
 		{
@@ -113,12 +114,12 @@ namespace GoogleMobileAds.Api
 		{
 			if (!IsLoaded()) { Debug.Log("InterstitialAd: Show before it is loaded, nothing shown"); return; }
 			loaded = false;
-			Showing = true;
+			OnScreen = this;
 			Debug.Log("InterstitialAd: shown");
 			MobileAdsEventExecutor.ExecuteInUpdate(0f, () => OnAdOpening?.Invoke(this, EventArgs.Empty));
 			MobileAdsEventExecutor.ExecuteInUpdate(ShowSeconds, () =>
 			{
-				Showing = false;
+				OnScreen = null;
 				Debug.Log("InterstitialAd: closed");
 				OnAdClosed?.Invoke(this, EventArgs.Empty);
 			});
