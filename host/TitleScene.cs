@@ -21,14 +21,15 @@ namespace Host
 			title.IconBackSSRoot = Root(ui, "IconBack", 0, Anim("icon_back", 60, (10, 1), (20, 2), (30, 3)));
 			title.TitleSSRoot = Root(ui, "TitleLogo", -1, Anim("title_en", 60, (45, 5)), Anim("title_ja", 60, (45, 5)));
 			title.ModeBadghSprite = Child(ui, "ModeBadge").AddComponent<UISprite>();
+			title.ModeBadghSprite.gameObject.SetActive(false);
 			title.SoundObj = Button(ui, "SoundButton", title, "SoundButton");
 			title.SoundSprite = title.SoundObj.AddComponent<UISprite>();
 			title.ExtensionObj = Button(ui, "ShareButton", title, "ExtensionButton");
 			title.LeaderBoardObj = Button(ui, "RankingButton", title, "ViewLeaderButton");
+			// Nothing brings the achievements button: the scene has it shown from the start.
 			Button(ui, "AchieveButton", title, "ViewAchieveButton").SetActive(true);
 			title.StartButtonObj = Button(ui, "StartButton", title, "NextPage");
 			title.StartSSRoot = Root(title.StartButtonObj, "StartButtonAnime", 0, Anim("start_in", 15), Anim("start_loop", 30));
-			title.ModeBadghSprite.gameObject.SetActive(false);
 		}
 
 		/// <summary>An inactive button that calls the target's method when clicked.</summary>
