@@ -8,6 +8,8 @@ namespace Host
 		/// <summary>Registers every scene's builder with the engine.</summary>
 		public static void Register()
 		{
+			Engine.RegisterScene("TitleScene", TitleScene.Build);
+			Engine.RegisterScene("ChangeMainScene", ChangeMainScene.Build);
 			Engine.RegisterScene("ResultScene", ResultScene.Build);
 		}
 	}
