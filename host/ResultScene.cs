@@ -21,9 +21,7 @@ namespace Host
 		public static void Build()
 		{
 			var root = new GameObject("UI Root");
-			GameObject front = Child(root, "FrontCamera");
 			var rm = new GameObject("ResultManager").AddComponent<ResultManagerScript>();
-			rm.UIFrontCameraObj = front;
 
 			rm.NowScoreLabel = Label(root, "NowScoreLabel");
 			rm.TotalScoreLabel = Label(root, "TotalScoreLabel");
@@ -44,6 +42,8 @@ namespace Host
 			rm.SetumeiButtonObj = Button(root, "HelpButton", rm, "SetumeiButton");
 			Button(root, "RestartButton", rm, "RestartButton");
 			rm.PresentObj = Button(root, "PresentButton", rm, "PresentButton", false);
+			// the dialogs go under the front camera, drawn over the rest
+			rm.UIFrontCameraObj = Child(root, "FrontCamera");
 
 			rm.PreStoreDialogObj = Store();
 			rm.PreReviewDialogObj = Popup("ReviewDialog",
@@ -70,7 +70,7 @@ namespace Host
 			for (int i = 0; i < Rows.Length; i++)
 			{
 				GameObject row = Child(p, Rows[i][0]);
-				var v = row.AddComponent<PowerUpViewScript>();
+				var v = pu.PowerViewSc[i] = row.AddComponent<PowerUpViewScript>();
 				v.KindIconSprite = Sprite(row, "KindIcon", Rows[i][2]);
 				v.SetumeiLabel = Label(row, "Setumei", Rows[i][3], Rows[i][4]);
 				v.LvLabel = Label(row, "LvLabel", "Lv", "Lv");
@@ -97,7 +97,7 @@ namespace Host
 		{
 			GameObject p = Engine.Prefab(name);
 			var ps = p.AddComponent<PopupScript>();
-			ps.SetumeiLabel = jp == null ? Label(p, "SetumeiLabel") : Label(p, "SetumeiLabel", jp, en);
+			ps.SetumeiLabel = Label(p, "SetumeiLabel", jp, en);
 			ps.SetumeiLabel2 = Label(p, "SetumeiLabel2");
 			ps.PointLabel = Label(p, "PointLabel");
 			for (int i = 0; i < buttons.Length; i++) Button(p, buttons[i], ps, "Button" + i);
@@ -110,9 +110,9 @@ namespace Host
 			GameObject p = Engine.Prefab("ResultTutorial");
 			var rt = p.AddComponent<ResultTutorialScript>();
 			rt.AllMaskObj = Sprite(p, "AllMask", "mask_all").gameObject;
-			TapArea(p, rt, "OnTap");
+			TouchArea(p, rt, "OnTap");
 			rt.TextLabel = FadingLabel(p, rt);
-			rt.TouchLabelObj = Label(p, "TouchLabel", "タッチ", "Touch", false).gameObject;
+			rt.TouchLabelObj = Label(p, "TouchLabel", "画面をタップしてね", "Tap the screen", false).gameObject;
 			rt.PowerUpButtonObj = Button(p, "TutorialStoreButton", rt, "PowerUpButtonOn", false);
 			rt.GunDamageMaskObj = Sprite(p, "GunDamageMask", "mask_gun_damage", false).gameObject;
 			Button(rt.GunDamageMaskObj, "TutorialGunDamageButton", rt, "GunPowerUpButtonOn");
@@ -126,9 +126,9 @@ namespace Host
 		{
 			GameObject p = Engine.Prefab("ResultStageClear");
 			var sc = p.AddComponent<ResultStageClearScript>();
-			TapArea(p, sc, "OnTap");
+			TouchArea(p, sc, "OnTap");
 			sc.TextLabel = FadingLabel(p, sc);
-			sc.TouchLabelObj = Label(p, "TouchLabel", "タッチ", "Touch", false).gameObject;
+			sc.TouchLabelObj = Label(p, "TouchLabel", "画面をタップしてね", "Tap the screen", false).gameObject;
 			return p;
 		}
 
@@ -180,9 +180,9 @@ namespace Host
 		}
 
 		/// <summary>A full-screen touch area whose tap calls target's method.</summary>
-		static void TapArea(GameObject parent, MonoBehaviour target, string method)
+		static void TouchArea(GameObject parent, MonoBehaviour target, string method)
 		{
-			GameObject go = Button(parent, "TapArea", target, method);
+			GameObject go = Button(parent, "TouchArea", target, method);
 			var w = go.AddComponent<UIWidget>();
 			w.width = Screen.width;
 			w.height = Screen.height;
