@@ -8,6 +8,7 @@ namespace Host
 		/// <summary>Registers every scene's builder with the engine.</summary>
 		public static void Register()
 		{
+			Engine.RegisterScene("MainScene", MainScene.Build);
 		}
 	}
 }
