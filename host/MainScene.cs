@@ -39,7 +39,7 @@ namespace Host
 			["tyuu_3ren"] = new Teki { Type = EN_TEKI_TYPE.TYUUBOSS, Hp = "40", HpBar = true, Atk = new[] { P.ATK_LINE_3REN, P.ATK_LINE } },
 			["tyuu_ball"] = new Teki { Type = EN_TEKI_TYPE.TYUUBOSS, Hp = "40", Atk = new[] { P.ATK_FIX_1TAMA, P.ATK_CENTER_FIX_1TAMA } },
 			["tyuu_yuka"] = new Teki { Type = EN_TEKI_TYPE.TYUUBOSS, Hp = "40", Atk = new[] { P.ATK_YUKA, P.ATK_BLOCK_OTOSI } },
-			["boss"] = new Teki { Type = EN_TEKI_TYPE.BOSS, Hp = "20", HpBar = true, Atk = new[] { P.ATK_LINE } },
+			["boss"] = new Teki { Type = EN_TEKI_TYPE.BOSS, Hp = "10", HpBar = true, Atk = new[] { P.ATK_LINE } },
 			["sinigami"] = new Teki { Type = EN_TEKI_TYPE.BOSS, Hp = "60", Kind = EN_TEKI_KIND.SINIGAMI, HpBar = true, Atk = new[] { P.ATK_LINE_3WAY, P.ATK_LINE_4WAY, P.ATK_RIGHT_TO_LEFT_5BALL } },
 			["boss_fog"] = new Teki { Type = EN_TEKI_TYPE.BOSS, Hp = "60", Move = EN_TEKI_MOVE.MOVE_Y1, HpBar = true, Atk = new[] { P.ATK_FOG, P.ATK_LINE_4WAY } },
 			["bigboss"] = new Teki { Type = EN_TEKI_TYPE.BIG_BOSS, Hp = "100", HpBar = true, Atk = new[] { P.ATK_RIGHT_TO_LEFT_5BALL, P.ATK_RIGHT_TO_LEFT_5BALL_VIEWON } },
@@ -104,7 +104,7 @@ namespace Host
 			baseGround.AddComponent<MovingObject>().Speed = Scroll;
 			GroundPart(baseGround, new Part { X = -10, W = 50, Top = GroundTop, H = 3 });
 			BaseGroundScript bgs = baseGround.AddComponent<BaseGroundScript>();
-			bgs.GunItemObj = ItemObj(baseGround, new Item { X = 3, Y = BodyY, Kind = EN_ITEM_KIND.GUN });
+			bgs.GunItemObj = ItemObj(baseGround, new Item { X = 8, Y = BodyY, Kind = EN_ITEM_KIND.GUN });
 			rgm.HeartObj = ItemObj(baseGround, new Item { X = 12, Y = BodyY, Kind = EN_ITEM_KIND.HEART });
 			Render(rgm.HeartObj, "item_heart", 0.5f, 0.5f);
 			rgm.HakaObj = Grave(baseGround);
@@ -122,11 +122,11 @@ namespace Host
 			rgm.BGImageMSc = bgm;
 
 			// walls that take the enemy shots away, around the screen
-			foreach (Vector4 w in new[] { new Vector4(-9, 0, 1, 30), new Vector4(24, 0, 1, 30), new Vector4(7, 10, 40, 1), new Vector4(7, -10, 40, 1) })
+			foreach (var w in new[] { (-9f, 0f, 1f, 30f), (24f, 0f, 1f, 30f), (7f, 10f, 40f, 1f), (7f, -10f, 40f, 1f) })
 			{
-				GameObject wall = Obj("Wall", null, w.x, w.y);
+				GameObject wall = Obj("Wall", null, w.Item1, w.Item2);
 				wall.tag = "TamaDestroyTag";
-				Box(wall, "Ignore Raycast", w.z, w.w, true);
+				Box(wall, "Ignore Raycast", w.Item3, w.Item4, true);
 			}
 
 			BuildUI(rgm);

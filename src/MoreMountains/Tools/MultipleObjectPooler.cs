@@ -46,7 +46,10 @@ namespace MoreMountains.Tools
 			GroundDataOKFlg = true;
 		}
 
-		protected virtual void Update()
+		/// <summary>
+		/// After the ground has moved this frame, so a new piece meets the last one exactly.
+		/// </summary>
+		protected virtual void LateUpdate()
 		{
 			if (!GroundDataOKFlg || !RunGameManager.Instance.CheckHaikeiMove())
 			{
