@@ -123,7 +123,7 @@ public class RunTests : World
 	[Fact]
 	public void TheGunShootsTheFirstEnemyInLineWhileItsTimeLasts()
 	{
-		Play(debug: g => { g.DebugFlg = true; g.Deb_GunTime = 2; });
+		Play(d => d.StageClearNo = 1, g => { g.DebugFlg = true; g.Deb_GunTime = 2; });
 		TekiScript zako = Teki(0, 0);
 		Engine.Run(0.3f);
 		Assert.Equal("anime_Run", Anime);
@@ -134,6 +134,8 @@ public class RunTests : World
 		Until(() => zako.Teki_Status == EN_TEKI_STATUS.DIE);
 		Assert.True(Playing("se_gun") && Playing("se_die"));
 		Assert.NotNull(GameObject.Find("player_tama(Clone)"));
+		Until(() => Teki(0, 1).gameObject.activeInHierarchy);
+		Assert.False(run.WarrningObj.activeSelf);
 
 		// a second pickup adds the gun's time
 		run.BaseGroundObj.GetComponent<BaseGroundScript>().SetGunItem();

@@ -18,7 +18,7 @@ namespace MoreMountains.InfiniteRunnerEngine
 		public float JumpForce = 12f;				//ジャンプの初速
 		public float JumpReleaseSpeed = 4f;			//指を離したときの上昇速度の上限
 		public float Gravity = 40f;
-		public float DeadLineY = -6f;				//画面の下
+		public float DeadLineY = -8f;				//画面の下 (ズームアウトしても)
 		public ulong[] CoinPoint = { 10, 50, 100 };	//EN_COIN_KINDの並び
 
 		[HideInInspector]
@@ -26,7 +26,6 @@ namespace MoreMountains.InfiniteRunnerEngine
 		[HideInInspector]
 		public float MutekiTime;
 
-		private Vector3 _initialPosition;
 		private int _jumpCt;
 		private int _jumpNum;			//残りジャンプ回数
 		private decimal _gunDamage;
@@ -42,7 +41,7 @@ namespace MoreMountains.InfiniteRunnerEngine
 		}
 
 		public void SetInitialPosition(Vector3 pos) {
-			_initialPosition = pos;
+			transform.position = pos;
 		}
 
 		/// <summary>
@@ -54,6 +53,7 @@ namespace MoreMountains.InfiniteRunnerEngine
 			_gunDamage = gun_damage;
 			_vSpeed = 0f;
 			_ground = first_flg;
+			_gunFlg = RunGameManager.Instance.PlayerData.GunFlg;
 		}
 
 		void Update() {
