@@ -172,7 +172,7 @@ namespace Host
 			rgm.NGUICameraObj = cam;
 			var touch = Obj("TouchGamen", cam, 0, 0);
 			touch.AddComponent<TouchGamenScript>();
-			FullScreen(touch.AddComponent<UIWidget>(), 0);
+			FullScreen(touch.AddComponent<UIWidget>());
 			rgm.ScoreLabel = Obj("ScoreLabel", cam, 0, 500).AddComponent<UILabel>();
 			rgm.ScoreLabel.text = "0";
 			rgm.HpViewObjs = new GameObject[5];
@@ -184,10 +184,10 @@ namespace Host
 			rgm.WarrningSSRoot = SS(rgm.WarrningObj, -1, ("warning", 60, -1));
 			rgm.StageClearObj = UISprite(cam, "StageClear", "stage_clear", 2).gameObject;
 			rgm.StageClearSSRoot = SS(rgm.StageClearObj, -1, ("stage_clear", 60, 20));
-			rgm.KuraiImage = FullScreen(UISprite(cam, "KuraiImage", "black", 3), 3).gameObject;
+			rgm.KuraiImage = FullScreen(UISprite(cam, "KuraiImage", "black", 3)).gameObject;
 			rgm.KuraiImage.SetActive(false);
 
-			UISprite white = FullScreen(UISprite(cam, "FadeOutBack", "white", 4), 4);
+			UISprite white = FullScreen(UISprite(cam, "FadeOutBack", "white", 4));
 			var tween = white.gameObject.AddComponent<TweenAlpha>();
 			tween.from = 1;
 			tween.to = 0;
@@ -201,7 +201,7 @@ namespace Host
 			GameObject dialog = Engine.Prefab("PauseDialog");
 			var sc = dialog.AddComponent<PauseDialogScript>();
 			dialog.AddComponent<UISprite>().spriteName = "pause_dialog";
-			UISprite button = FullScreen(UISprite(dialog, "PauseButton", "pause_back", 10), 10);
+			UISprite button = FullScreen(UISprite(dialog, "PauseButton", "pause_back", 10));
 			button.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(sc, "TapEvent"));
 			return dialog;
 		}
@@ -435,11 +435,10 @@ namespace Host
 			return s;
 		}
 
-		static T FullScreen<T>(T w, int depth) where T : UIWidget
+		static T FullScreen<T>(T w) where T : UIWidget
 		{
 			w.width = Screen.width;
 			w.height = Screen.height;
-			w.depth = depth;
 			return w;
 		}
 
