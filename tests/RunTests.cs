@@ -47,6 +47,14 @@ public class RunTests : World
 		return Engine.LiveObjects().Where(g => g.transform.IsChildOf(root.transform)).SelectMany(g => g.GetComponents<T>()).ToArray();
 	}
 
+	static TekiTamaScript Shoot(Vector3 at)
+	{
+		GameObject prefab = Teki(0, 0).AtkObj[0];
+		var t = UnityEngine.Object.Instantiate(prefab, at, Quaternion.identity).GetComponent<TekiTamaScript>();
+		t.SetTamaData(Vector3.left, 3f);
+		return t;
+	}
+
 	static TekiScript Teki(int stage, int wave, int i = 0)
 	{
 		return RunGameManager.Instance.StageCtlSc.StageDatas[stage].WaveObj[wave].GetComponent<WaveObjScript>().TekiObj[i].GetComponent<TekiScript>();
@@ -184,25 +192,18 @@ public class RunTests : World
 	public void AShotCostsALifeThenInvincibilityAndWallsTakeShotsAway()
 	{
 		Play();
-		GameObject prefab = Teki(0, 0).AtkObj[0];
-		Func<Vector3, TekiTamaScript> shoot = pos =>
-		{
-			var t = UnityEngine.Object.Instantiate(prefab, pos, Quaternion.identity).GetComponent<TekiTamaScript>();
-			t.SetTamaData(Vector3.left, 3f);
-			return t;
-		};
 		Vector3 at = Chara.transform.position + new Vector3(1, 0.6f, 0);
-		shoot(at);
+		Shoot(at);
 		Engine.Run(0.3f);
 		Assert.Equal(2, run.CurrentHp);
 		Assert.True(Chara.GetMutekiFlg());
 		Assert.Equal("anime_Hit", Anime);
-		TekiTamaScript harmless = shoot(at);
+		TekiTamaScript harmless = Shoot(at);
 		Engine.Run(0.45f);
 		Assert.False(harmless);
 		Assert.Equal(2, run.CurrentHp);
 		Assert.False(Chara.GetMutekiFlg());
-		TekiTamaScript high = shoot(at + new Vector3(0, 3, 0));
+		TekiTamaScript high = Shoot(at + new Vector3(0, 3, 0));
 		Engine.Run(2f);
 		Assert.True(high);
 		Until(() => !high, 3);
@@ -315,8 +316,18 @@ public class RunTests : World
 			Play(d => { d.TutorialSt = tutorial; d.MaxPoint = tutorial == 0 ? 5ul : 1000000ul; d.Point = 7; d.ZenmenKoukokuCt = 4; d.MovieKoukokuCt = 0; d.ReviewCt = 1; d.PlayCt = 12; },
 				g => { g.DebugFlg = true; g.Deb_Hp = 1; });
 			Engine.Run(1f);
-			run.BaseGroundObj.SetActive(false);
+			// a fall, or a shot that leaves the character where it is, dying
+			if (tutorial == 0) run.BaseGroundObj.SetActive(false);
+			else Shoot(Chara.transform.position + new Vector3(1, 0.6f, 0));
 			Until(() => run.Status == EN_GAME_STATUS.GAMEOVER);
+			if (tutorial != 0)
+			{
+				Engine.Step();
+				Assert.Equal("anime_Die", Anime);
+				float y = Chara.transform.position.y;
+				Host.Program.Run("tap");
+				Assert.Equal(y, Chara.transform.position.y);
+			}
 			ulong points = run.NowPoints;
 			Assert.Equal(points, PlayerDataManagerScript.Instance.KonkaiPoint);
 			Assert.Equal(0, PlayerDataManagerScript.Instance.KonkaiClearStageNo);
