@@ -216,7 +216,6 @@ namespace Host
 			var pc = go.AddComponent<PlayableCharacter>();
 			pc.GunObj = Obj("Gun", go, 0.4f, 0.8f);
 			pc.TekiMask = 1 << LayerMask.NameToLayer("Default");
-			pc.JumpReleaseSpeed = 6f;
 
 			GameObject tama = Engine.Prefab("player_tama");
 			var pts = tama.AddComponent<PlayerTamaScript>();

@@ -16,7 +16,7 @@ namespace MoreMountains.InfiniteRunnerEngine
 		public GameObject PrePlayerTamaObj;			//弾
 		public LayerMask TekiMask;					//銃で狙う相手のレイヤー
 		public float JumpForce = 12f;				//ジャンプの初速
-		public float JumpReleaseSpeed = 4f;			//指を離したときの上昇速度の上限
+		public float JumpReleaseSpeed = 6f;			//指を離したときの上昇速度の上限
 		public float Gravity = 40f;
 		public float DeadLineY = -8f;				//画面の下 (ズームアウトしても)
 		public ulong[] CoinPoint = { 10, 50, 100 };	//EN_COIN_KINDの並び
