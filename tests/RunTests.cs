@@ -369,4 +369,26 @@ public class RunTests : World
 		Engine.Step();
 		Assert.False(first.activeSelf);
 	}
+
+	[Fact]
+	public void TheReadmeSessionPlaysFromTheTitleThroughAStageChangeToAGameOver()
+	{
+		if (!Engine.HasScene("ResultScene")) Engine.RegisterScene("ResultScene", () => { });
+		Engine.LoadScene("TitleScene");
+		var story = new List<string> { "wait 2", "click StartButton", "wait 1" };
+		for (int i = 0; i < 19; i++) story.AddRange(new[] { "tap", "wait 1.2" });
+		story.ForEach(Host.Program.Run);
+		Assert.Equal("MainScene", Engine.ActiveScene);
+		run = RunGameManager.Instance;
+		var seen = new List<string>();
+		foreach (string c in new[] { "wait 1", "screen", "tap", "wait 4", "screen", "wait 3", "screen", "wait 3", "click StopButton", "screen", "tap", "wait 10", "screen" })
+		{
+			Host.Program.Run(c);
+			seen.Add(run.StageNo + " " + run.Status + (run.WarrningObj.activeSelf ? " warning" : ""));
+		}
+		Assert.Equal(new[] { "0 RUN", "0 RUN warning", "0 STAGE_CHANGE", "1 RUN", "1 PAUSE", "1 RUN", "1 GAMEOVER" }, seen.Distinct());
+		Engine.Run(4f);
+		Assert.Equal("ResultScene", Engine.ActiveScene);
+		Assert.Equal(1, PlayerDataManagerScript.Instance.GameData.TutorialSt);
+	}
 }
