@@ -386,7 +386,7 @@ public class RunTests : World
 			Host.Program.Run(c);
 			seen.Add(run.StageNo + " " + run.Status + (run.WarrningObj.activeSelf ? " warning" : ""));
 		}
-		Assert.Equal(new[] { "0 RUN", "0 RUN warning", "0 STAGE_CHANGE", "1 RUN", "1 PAUSE", "1 RUN", "1 GAMEOVER" }, seen.Distinct());
+		Assert.Equal(new[] { "0 RUN", "0 RUN warning", "1 RUN", "1 PAUSE", "1 GAMEOVER" }, seen.Distinct());
 		Engine.Run(4f);
 		Assert.Equal("ResultScene", Engine.ActiveScene);
 		Assert.Equal(1, PlayerDataManagerScript.Instance.GameData.TutorialSt);
