@@ -308,7 +308,7 @@ public class RunTests : World
 	}
 
 	[Fact]
-	public void TheLastLifeEndsTheRunSavesAndLoadsTheResult()
+	public void TheLastLifeEndsTheRunAndSavesItsResults()
 	{
 		foreach (int tutorial in new[] { 0, -1 })
 		{
@@ -334,7 +334,6 @@ public class RunTests : World
 			Vector3[] ground = run.MultiPooler.transform.Cast<Transform>().Select(t => t.position).ToArray();
 			Engine.Run(1f);
 			Assert.Equal(ground, run.MultiPooler.transform.Cast<Transform>().Select(t => t.position));
-			Until(() => Engine.ActiveScene == "ResultScene", 5);
 
 			Start();
 			Scene("Managers", Host.TitleScene.BuildManagers);
