@@ -380,7 +380,7 @@ public class RunTests : World
 		Assert.Equal("MainScene", Engine.ActiveScene);
 		run = RunGameManager.Instance;
 		var seen = new List<string>();
-		foreach (string c in new[] { "wait 1", "screen", "tap", "wait 4", "screen", "wait 3", "screen", "wait 3", "click StopButton", "screen", "tap", "wait 10", "screen" })
+		foreach (string c in new[] { "wait 1", "screen", "tap", "wait 4", "screen", "wait 3", "screen", "wait 3", "click StopButton", "screen", "tap", "wait 8", "screen" })
 		{
 			Host.Program.Run(c);
 			seen.Add(run.StageNo + " " + run.Status + (run.WarrningObj.activeSelf ? " warning" : ""));
