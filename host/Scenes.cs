@@ -10,6 +10,7 @@ namespace Host
 		{
 			Engine.RegisterScene("TitleScene", TitleScene.Build);
 			Engine.RegisterScene("ChangeMainScene", ChangeMainScene.Build);
+			Engine.RegisterScene("MainScene", MainScene.Build);
 			Engine.RegisterScene("ResultScene", ResultScene.Build);
 		}
 	}
