@@ -19,7 +19,6 @@ public class RunTests : World
 		Engine.Step();
 		save?.Invoke(PlayerDataManagerScript.Instance.GameData);
 		debug?.Invoke(GameManagerScript.Instance);
-		if (!Engine.HasScene("ResultScene")) Engine.RegisterScene("ResultScene", () => { });
 		Engine.LoadScene("MainScene");
 		run = RunGameManager.Instance;
 		scene?.Invoke(run);
@@ -372,7 +371,6 @@ public class RunTests : World
 	[Fact]
 	public void TheReadmeSessionPlaysFromTheTitleThroughAStageChangeToAGameOver()
 	{
-		if (!Engine.HasScene("ResultScene")) Engine.RegisterScene("ResultScene", () => { });
 		Engine.LoadScene("TitleScene");
 		var story = new List<string> { "wait 2", "click StartButton", "wait 1" };
 		for (int i = 0; i < 19; i++) story.AddRange(new[] { "tap", "wait 1.2" });
