@@ -115,8 +115,9 @@ public class PhysicsTests : World
 		Scene("Hills", () =>
 		{
 			RunManager();
-			var hills = new GameObject("Hills", typeof(SpriteRenderer), typeof(Parallax));
-			hills.GetComponent<SpriteRenderer>().sprite = Sprite.Create("hills", 200, 100);
+			var hills = new GameObject("Hills");
+			hills.AddComponent<SpriteRenderer>().sprite = Sprite.Create("hills", 200, 100);
+			hills.AddComponent<Parallax>();
 			hills.transform.localScale = new Vector3(2, 1, 1);
 			Box("Rocks", "Default", new Vector3(0, -3), new Vector2(3, 1)).AddComponent<Parallax>();
 		});

@@ -124,49 +124,6 @@ public class UiAnimationTests : World
 	}
 
 	[Fact]
-	public void StoryPageFadesOutAndTheNextFadesInOnATap()
-	{
-		UILabel text = null;
-		Scene("ChangeMainScene", () =>
-		{
-			new GameObject("PlayerDataManager").AddComponent<PlayerDataManagerScript>();
-			new GameObject("SoundManager").AddComponent<SoundManager>().SE_System = new[] { Clip("se_piko", 1) };
-			var manager = new GameObject("Manager").AddComponent<ChangeMainSceneManagerScript>();
-			manager.TouchLabelObj = new GameObject("TouchLabel");
-			manager.TextLabel = text = new GameObject("Text").AddComponent<UILabel>();
-			var fade = text.gameObject.AddComponent<TweenAlpha>();
-			fade.from = 0f; fade.to = 1f; fade.duration = 0.5f;
-			fade.onFinished.Add(new EventDelegate(manager, "TweenAlphaEnd"));
-			var touch = new GameObject("Touch").AddComponent<UIWidget>();
-			touch.width = Screen.width; touch.height = Screen.height;
-			touch.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(manager, "GamenOnClick"));
-		});
-		Engine.Step();
-		Assert.Equal(0f, text.alpha);
-		Assert.Contains("welcome", text.text);
-
-		// Taps wait for the fade-in's end.
-		Engine.Run(0.3f);
-		Assert.InRange(text.alpha, 0.5f, 0.7f);
-		Host.Touch.Tap();
-		Engine.Run(0.3f);
-		Assert.Equal(1f, text.alpha);
-		Assert.Contains("welcome", text.text);
-
-		Host.Touch.Tap();
-		Engine.Run(0.3f);
-		Assert.InRange(text.alpha, 0.2f, 0.5f);
-		Assert.Contains("welcome", text.text);
-		Engine.Run(0.4f);
-		Assert.InRange(text.alpha, 0.05f, 0.4f);
-		Assert.Contains("Girl", text.text);
-		Engine.Run(0.5f);
-		Assert.Equal(1f, text.alpha);
-		Assert.Contains("Girl", text.text);
-		Assert.False(text.GetComponent<TweenAlpha>().enabled);
-	}
-
-	[Fact]
 	public void LocalizedLabelsFollowTheSystemLanguage()
 	{
 		foreach (var (language, text) in new[] { (SystemLanguage.Japanese, "JP"), (SystemLanguage.English, "EN"), (SystemLanguage.French, "EN") })

@@ -22,7 +22,6 @@ public class AdfurikunUtility : MonoBehaviour
 	readonly List<CustomAd> customAds = new List<CustomAd>();
 
 	/// <summary>How many custom-size ads were added.</summary>
-	public int CustomAdCount { get { return customAds.Count; } }
 	/// <summary>Whether the custom-size ad at the index is on screen.</summary>
 	public bool IsCustomAdShown(int index) { return index >= 0 && index < customAds.Count && customAds[index].shown; }
 

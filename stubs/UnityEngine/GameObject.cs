@@ -23,10 +23,6 @@ namespace UnityEngine
 			components.Add(t);
 			if (register) Engine.roots.Add(this);
 		}
-		public GameObject(string name, params Type[] types) : this(name)
-		{
-			foreach (Type t in types) AddComponent(t);
-		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
@@ -69,18 +65,6 @@ namespace UnityEngine
 			foreach (Component c in components)
 				if (c is T t && !c.destroyed) list.Add(t);
 			return list.ToArray();
-		}
-		public T GetComponentInChildren<T>()
-		{
-			if (!activeInHierarchy) return default(T);
-			T t = GetComponent<T>();
-			if (t != null) return t;
-			foreach (Transform c in transform.children)
-			{
-				t = c.gameObject.GetComponentInChildren<T>();
-				if (t != null) return t;
-			}
-			return default(T);
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -144,7 +128,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
 	}
 
@@ -163,6 +146,5 @@ namespace UnityEngine
 				Engine.EnabledChanged(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_Enabled && go.activeInHierarchy; } }
 	}
 }

@@ -51,22 +51,10 @@ namespace UnityEngine
 				if (co.owner == (object)this && co.routine == routine) co.done = true;
 		}
 		public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine co in Engine.coroutines) if (co.owner == (object)this) co.done = true;
-		}
 
 		public void Invoke(string methodName, float time)
 		{
 			Engine.invokes.Add(new Engine.PendingInvoke { target = this, method = methodName, due = Time.timeDouble + time, frame = Time.frameCount });
-		}
-		public void CancelInvoke()
-		{
-			Engine.invokes.RemoveAll(i => i.target == (object)this);
-		}
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.invokes.Exists(i => i.target == (object)this && i.method == methodName);
 		}
 
 		public static void print(object message) { Debug.Log(message); }

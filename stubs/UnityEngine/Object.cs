@@ -15,7 +15,6 @@ namespace UnityEngine
 		readonly int id = ++nextId;
 
 		public virtual string name { get { return m_Name; } set { m_Name = value; } }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && destroyed); }
 		public override int GetHashCode() { return id; }
@@ -37,7 +36,6 @@ namespace UnityEngine
 			if (t > 0f) Engine.timedDestroys.Add(new KeyValuePair<Object, double>(obj, Time.timeDouble + t));
 			else if (!Engine.pendingDestroys.Contains(obj)) Engine.pendingDestroys.Add(obj);
 		}
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{

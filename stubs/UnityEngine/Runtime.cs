@@ -13,11 +13,9 @@ namespace UnityEngine
 		internal static double timeDouble, unscaledTimeDouble;
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static float timeScale { get; set; } = 1f;
 		public static float time { get { return (float)timeDouble; } }
 		public static float unscaledTime { get { return (float)unscaledTimeDouble; } }
-		public static float realtimeSinceStartup { get { return (float)unscaledTimeDouble; } }
 		public static int frameCount { get; private set; }
 
 		internal static void Reset()
@@ -82,7 +80,6 @@ namespace UnityEngine
 	{
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 	}
 
 	public static class Debug
@@ -133,12 +130,7 @@ namespace UnityEngine
 		}
 		static void Set(string key, string value) { values[key] = value; Save(); }
 		public static void SetFloat(string key, float v) { Set(key, v.ToString("R", CultureInfo.InvariantCulture)); }
-		public static void SetInt(string key, int v) { Set(key, v.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetString(string key, string v) { Set(key, v); }
 		public static float GetFloat(string key, float def = 0f) { return values.TryGetValue(key, out string s) ? float.Parse(s, CultureInfo.InvariantCulture) : def; }
-		public static int GetInt(string key, int def = 0) { return values.TryGetValue(key, out string s) ? int.Parse(s, CultureInfo.InvariantCulture) : def; }
-		public static string GetString(string key, string def = "") { return values.TryGetValue(key, out string s) ? s : def; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (values.Remove(key)) Save(); }
 	}
 
@@ -193,11 +185,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name { get; internal set; }
-	}
-
 	public static class SceneManager
 	{
 		/// <summary>Activation happens at the start of the first frame after allowSceneActivation is set.</summary>
@@ -208,6 +195,5 @@ namespace UnityEngine.SceneManagement
 			return op;
 		}
 		public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName); }
-		public static Scene GetActiveScene() { return new Scene { name = Engine.ActiveScene }; }
 	}
 }
