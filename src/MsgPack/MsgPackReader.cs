@@ -5,7 +5,6 @@
 // A stream that ends inside a value, or an unknown prefix, throws FormatException.
 using System;
 using System.IO;
-using System.Text;
 using System.Buffers.Binary;
 
 namespace MsgPack
@@ -14,9 +13,6 @@ namespace MsgPack
 	{
 		Stream _strm;
 		byte[] _tmp = new byte[8];
-
-		// Invalid UTF-8 throws instead of turning into replacement characters.
-		static Encoding _encoding = new UTF8Encoding (false, true);
 
 		public MsgPackReader (Stream strm)
 		{
@@ -152,45 +148,6 @@ namespace MsgPack
 			return true;
 		}
 
-		public bool IsBoolean ()
-		{
-			return Type == TypePrefixes.True || Type == TypePrefixes.False;
-		}
-
-		/// <summary>Any integer encoding.</summary>
-		public bool IsInteger ()
-		{
-			switch (Type) {
-			case TypePrefixes.PositiveFixNum:
-			case TypePrefixes.NegativeFixNum:
-			case TypePrefixes.UInt8:
-			case TypePrefixes.UInt16:
-			case TypePrefixes.UInt32:
-			case TypePrefixes.UInt64:
-			case TypePrefixes.Int8:
-			case TypePrefixes.Int16:
-			case TypePrefixes.Int32:
-			case TypePrefixes.Int64:
-				return true;
-			}
-			return false;
-		}
-
-		public bool IsRaw ()
-		{
-			return Type == TypePrefixes.FixRaw || Type == TypePrefixes.Raw16 || Type == TypePrefixes.Raw32;
-		}
-
-		public bool IsArray ()
-		{
-			return Type == TypePrefixes.FixArray || Type == TypePrefixes.Array16 || Type == TypePrefixes.Array32;
-		}
-
-		public bool IsMap ()
-		{
-			return Type == TypePrefixes.FixMap || Type == TypePrefixes.Map16 || Type == TypePrefixes.Map32;
-		}
-
 		/// <summary>Reads count bytes of the current raw value into buf; a short stream throws.</summary>
 		public int ReadValueRaw (byte[] buf, int offset, int count)
 		{
@@ -202,18 +159,6 @@ namespace MsgPack
 				done += n;
 			}
 			return done;
-		}
-
-		/// <summary>Reads the whole current raw value as UTF-8.</summary>
-		public string ReadRawString ()
-		{
-			byte[] raw = new byte[Length];
-			ReadValueRaw (raw, 0, raw.Length);
-			try {
-				return _encoding.GetString (raw);
-			} catch (DecoderFallbackException e) {
-				throw new FormatException ("a raw value is not UTF-8", e);
-			}
 		}
 
 		void SetSigned (long x)
