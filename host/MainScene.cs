@@ -6,8 +6,7 @@ using System.Collections.Generic;
 using MoreMountains.InfiniteRunnerEngine;
 using MoreMountains.Tools;
 using UnityEngine;
-using SSAnimation = Library_SpriteStudio.Data.Animation;
-using SSKey = Library_SpriteStudio.Data.KeyUserData;
+using static Host.Parts;
 using P = EN_TEKI_ATK_PATARN;
 
 namespace Host
@@ -181,9 +180,9 @@ namespace Host
 			stop.AddComponent<UIButton>().onClick.Add(new EventDelegate(rgm, "StopButton"));
 
 			rgm.WarrningObj = UISprite(cam, "Warrning", "warning", 2).gameObject;
-			rgm.WarrningSSRoot = SS(rgm.WarrningObj, -1, ("warning", 60, -1));
+			rgm.WarrningSSRoot = SS(rgm.WarrningObj, -1, Anim("warning", 60));
 			rgm.StageClearObj = UISprite(cam, "StageClear", "stage_clear", 2).gameObject;
-			rgm.StageClearSSRoot = SS(rgm.StageClearObj, -1, ("stage_clear", 60, 20));
+			rgm.StageClearSSRoot = SS(rgm.StageClearObj, -1, Anim("stage_clear", 60, (20, 1)));
 			rgm.KuraiImage = FullScreen(UISprite(cam, "KuraiImage", "black", 3)).gameObject;
 			rgm.KuraiImage.SetActive(false);
 
@@ -226,9 +225,9 @@ namespace Host
 
 			GameObject anime = Obj("Anime", go, 0, 0);
 			var ctl = anime.AddComponent<SSAnimeControllerScript>();
-			var anims = new List<(string, int, int)> { ("anime_Hit", 8, -1), ("anime_Die", 20, -1) };
+			var anims = new List<Library_SpriteStudio.Data.Animation> { Anim("anime_Hit", 8), Anim("anime_Die", 20) };
 			foreach (string gun in new[] { "", "_Atk" })
-				anims.AddRange(new[] { ("anime_Run" + gun, 12, -1), ("anime_JumpRunStart" + gun, 6, -1), ("anime_JumpRunFall" + gun, 4, -1), ("anime_JumpRunEnd" + gun, 6, 5) });
+				anims.AddRange(new[] { Anim("anime_Run" + gun, 12), Anim("anime_JumpRunStart" + gun, 6), Anim("anime_JumpRunFall" + gun, 4), Anim("anime_JumpRunEnd" + gun, 6, (5, 1)) });
 			ctl.SSRoot = SS(anime, -1, anims.ToArray());
 			pc.AnimeCtlSc = ctl;
 			return pc;
@@ -266,7 +265,7 @@ namespace Host
 			ts.Pos2 = new Vector3(pos.x, GunY, 0);
 			ts.AtkPointObj = Obj("AtkPoint", go, -0.5f, 0);
 			ts.AnimeParentObj = Obj("Anime", go, 0, 0);
-			ts.SSRoot = SS(ts.AnimeParentObj, -1, ("anime_Idle", 20, -1), ("anime_Atk", 12, 6), ("anime_Die", 15, -1));
+			ts.SSRoot = SS(ts.AnimeParentObj, -1, Anim("anime_Idle", 20), Anim("anime_Atk", 12, (6, 1)), Anim("anime_Die", 15));
 			Render(ts.AnimeParentObj, "teki_" + name, col.radius * 2, col.radius * 2);
 			ts.PreUIStatus = hud;
 			ts.HpGageYPos = col.radius + 0.3f;
@@ -295,7 +294,7 @@ namespace Host
 			ball.AddComponent<MovingObject>().Speed = Scroll;
 			var ok = ball.AddComponent<TekiAtkOkTamaScript>();
 			ok.AnimeFlg = true;
-			ok.SSRoot = SS(Obj("Anime", ball, 0, 0), 0, ("anime_Ball", 20, 10));
+			ok.SSRoot = SS(Obj("Anime", ball, 0, 0), 0, Anim("anime_Ball", 20, (10, 1)));
 
 			GameObject yuka = Visual("teki_yuka", 2, 0.3f);
 			Box(yuka, "TamaYukaLayer", 2, 0.3f, false);
@@ -432,27 +431,6 @@ namespace Host
 			s.spriteName = sprite;
 			s.depth = depth;
 			return s;
-		}
-
-		static T FullScreen<T>(T w) where T : UIWidget
-		{
-			w.width = Screen.width;
-			w.height = Screen.height;
-			return w;
-		}
-
-		/// <summary>A SpriteStudio root with its animations: name, frames, the frame of user-data key 1 (-1: none).</summary>
-		static Script_SpriteStudio_Root SS(GameObject go, int initial, params (string name, int frames, int key)[] anims)
-		{
-			var root = go.AddComponent<Script_SpriteStudio_Root>();
-			root.AnimationNoInitial = initial;
-			foreach (var a in anims)
-			{
-				var data = new SSAnimation { Name = a.name, FrameCount = a.frames };
-				if (a.key >= 0) data.UserData.Add(new SSKey { Frame = a.key, Number = 1 });
-				root.DataAnimation.Add(data);
-			}
-			return root;
 		}
 	}
 }

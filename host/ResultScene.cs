@@ -2,6 +2,7 @@
 // adds: the store, the review request, the video gift and help dialogs, the result tutorial, the
 // stage-clear story and the point-up effect. Placeholder art: sprites are names only.
 using UnityEngine;
+using static Host.Parts;
 
 namespace Host
 {
@@ -30,10 +31,7 @@ namespace Host
 			rm.HighScoreAnimeObj = Sprite(root, "HighScoreAnime", "result_hiscore_new", false).gameObject;
 			rm.ModeBadgeSprite = Sprite(root, "ModeBadge", "", false);
 
-			rm.KanjyouIconAnime = Child(root, "KanjyouIcon", false).AddComponent<Script_SpriteStudio_Root>();
-			rm.KanjyouIconAnime.AnimationNoInitial = -1;
-			foreach (string a in new[] { "high", "bad", "upgrade", "gift" })
-				rm.KanjyouIconAnime.DataAnimation.Add(new Library_SpriteStudio.Data.Animation { Name = a, FrameCount = 30 });
+			rm.KanjyouIconAnime = SS(Child(root, "KanjyouIcon", false), -1, Anim("high", 30), Anim("bad", 30), Anim("upgrade", 30), Anim("gift", 30));
 
 			Button(root, "HomeButton", rm, "HomeBackButton");
 			GameObject store = Button(root, "StoreButton", rm, "StoreButton");
@@ -111,7 +109,7 @@ namespace Host
 			var rt = p.AddComponent<ResultTutorialScript>();
 			rt.AllMaskObj = Sprite(p, "AllMask", "mask_all").gameObject;
 			TouchArea(p, rt, "OnTap");
-			rt.TextLabel = FadingLabel(p, rt);
+			rt.TextLabel = FadingLabel(p, rt, 0.3f);
 			rt.TouchLabelObj = Label(p, "TouchLabel", "画面をタップしてね", "Tap the screen", false).gameObject;
 			rt.PowerUpButtonObj = Button(p, "TutorialStoreButton", rt, "PowerUpButtonOn", false);
 			rt.GunDamageMaskObj = Sprite(p, "GunDamageMask", "mask_gun_damage", false).gameObject;
@@ -127,41 +125,9 @@ namespace Host
 			GameObject p = Engine.Prefab("ResultStageClear");
 			var sc = p.AddComponent<ResultStageClearScript>();
 			TouchArea(p, sc, "OnTap");
-			sc.TextLabel = FadingLabel(p, sc);
+			sc.TextLabel = FadingLabel(p, sc, 0.3f);
 			sc.TouchLabelObj = Label(p, "TouchLabel", "画面をタップしてね", "Tap the screen", false).gameObject;
 			return p;
-		}
-
-		/// <summary>A label that fades in when shown; each fade's end calls TweenAlphaEnd.</summary>
-		static UILabel FadingLabel(GameObject parent, MonoBehaviour target)
-		{
-			UILabel l = Label(parent, "TextLabel");
-			l.alpha = 0f;
-			var tw = l.gameObject.AddComponent<TweenAlpha>();
-			tw.from = 0f;
-			tw.to = 1f;
-			tw.duration = 0.3f;
-			tw.onFinished.Add(new EventDelegate(target, "TweenAlphaEnd"));
-			return l;
-		}
-
-		static GameObject Child(GameObject parent, string name, bool active = true)
-		{
-			var go = new GameObject(name);
-			go.transform.SetParent(parent.transform, false);
-			go.SetActive(active);
-			return go;
-		}
-
-		/// <summary>A label; with texts, UILabelLocalize sets the Japanese or English one.</summary>
-		static UILabel Label(GameObject parent, string name, string jp = null, string en = null, bool active = true)
-		{
-			var l = Child(parent, name, active).AddComponent<UILabel>();
-			if (jp == null) return l;
-			var loc = l.gameObject.AddComponent<UILabelLocalize>();
-			loc.JP_Text = jp;
-			loc.EN_Text = en;
-			return l;
 		}
 
 		static UISprite Sprite(GameObject parent, string name, string sprite, bool active = true)
@@ -169,23 +135,6 @@ namespace Host
 			var s = Child(parent, name, active).AddComponent<UISprite>();
 			s.spriteName = sprite;
 			return s;
-		}
-
-		/// <summary>A button whose click calls target's method.</summary>
-		static GameObject Button(GameObject parent, string name, MonoBehaviour target, string method, bool active = true)
-		{
-			GameObject go = Child(parent, name, active);
-			go.AddComponent<UIButton>().onClick.Add(new EventDelegate(target, method));
-			return go;
-		}
-
-		/// <summary>A full-screen touch area whose tap calls target's method.</summary>
-		static void TouchArea(GameObject parent, MonoBehaviour target, string method)
-		{
-			GameObject go = Button(parent, "TouchArea", target, method);
-			var w = go.AddComponent<UIWidget>();
-			w.width = Screen.width;
-			w.height = Screen.height;
 		}
 	}
 }

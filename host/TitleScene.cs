@@ -1,9 +1,8 @@
 // TitleScene as its scene file holds it: the managers that stay across scenes, and the title
 // screen (TitleManagerScript with its badge, buttons and SpriteStudio animations).
 using System;
-using System.Collections.Generic;
-using Library_SpriteStudio.Data;
 using UnityEngine;
+using static Host.Parts;
 
 namespace Host
 {
@@ -18,44 +17,18 @@ namespace Host
 			var title = Child(ui, "TitleManager").AddComponent<TitleManagerScript>();
 			// The icon back's keys bring the sound (1), share (2) and ranking (3) buttons; the logo's
 			// key 5 brings the badge and the start button, and frees the buttons.
-			title.IconBackSSRoot = Root(ui, "IconBack", 0, Anim("icon_back", 60, (10, 1), (20, 2), (30, 3)));
-			title.TitleSSRoot = Root(ui, "TitleLogo", -1, Anim("title_en", 60, (45, 5)), Anim("title_ja", 60, (45, 5)));
+			title.IconBackSSRoot = SS(Child(ui, "IconBack"), 0, Anim("icon_back", 60, (10, 1), (20, 2), (30, 3)));
+			title.TitleSSRoot = SS(Child(ui, "TitleLogo"), -1, Anim("title_en", 60, (45, 5)), Anim("title_ja", 60, (45, 5)));
 			title.ModeBadghSprite = Child(ui, "ModeBadge").AddComponent<UISprite>();
 			title.ModeBadghSprite.gameObject.SetActive(false);
-			title.SoundObj = Button(ui, "SoundButton", title, "SoundButton");
+			title.SoundObj = Button(ui, "SoundButton", title, "SoundButton", false);
 			title.SoundSprite = title.SoundObj.AddComponent<UISprite>();
-			title.ExtensionObj = Button(ui, "ShareButton", title, "ExtensionButton");
-			title.LeaderBoardObj = Button(ui, "RankingButton", title, "ViewLeaderButton");
+			title.ExtensionObj = Button(ui, "ShareButton", title, "ExtensionButton", false);
+			title.LeaderBoardObj = Button(ui, "RankingButton", title, "ViewLeaderButton", false);
 			// Nothing brings the achievements button: the scene has it shown from the start.
-			Button(ui, "AchieveButton", title, "ViewAchieveButton").SetActive(true);
-			title.StartButtonObj = Button(ui, "StartButton", title, "NextPage");
-			title.StartSSRoot = Root(title.StartButtonObj, "StartButtonAnime", 0, Anim("start_in", 15), Anim("start_loop", 30));
-		}
-
-		/// <summary>An inactive button that calls the target's method when clicked.</summary>
-		internal static GameObject Button(GameObject parent, string name, MonoBehaviour target, string method)
-		{
-			GameObject go = Child(parent, name);
-			go.AddComponent<UIButton>().onClick.Add(new EventDelegate(target, method));
-			go.SetActive(false);
-			return go;
-		}
-
-		/// <summary>A SpriteStudio root with its animations, playing animation initial (-1: none) once on start.</summary>
-		static Script_SpriteStudio_Root Root(GameObject parent, string name, int initial, params Animation[] anims)
-		{
-			var root = Child(parent, name).AddComponent<Script_SpriteStudio_Root>();
-			root.DataAnimation = new List<Animation>(anims);
-			root.AnimationNoInitial = initial;
-			return root;
-		}
-
-		/// <summary>Placeholder animation data at 30 frames a second, with user-data keys (frame, number).</summary>
-		static Animation Anim(string name, int frames, params (int frame, uint number)[] keys)
-		{
-			var a = new Animation { Name = name, FrameCount = frames };
-			foreach (var k in keys) a.UserData.Add(new KeyUserData { Frame = k.frame, Number = k.number });
-			return a;
+			Button(ui, "AchieveButton", title, "ViewAchieveButton");
+			title.StartButtonObj = Button(ui, "StartButton", title, "NextPage", false);
+			title.StartSSRoot = SS(Child(title.StartButtonObj, "StartButtonAnime"), 0, Anim("start_in", 15), Anim("start_loop", 30));
 		}
 
 		/// <summary>The managers kept across scenes, with their scene's settings and placeholder clips.</summary>
@@ -94,13 +67,6 @@ namespace Host
 		static string[] Ids<T>(string prefix) where T : struct, Enum
 		{
 			return Array.ConvertAll(Enum.GetNames<T>(), n => prefix + n.ToLowerInvariant());
-		}
-
-		internal static GameObject Child(GameObject parent, string name)
-		{
-			var go = new GameObject(name);
-			go.transform.SetParent(parent.transform, false);
-			return go;
 		}
 	}
 }
