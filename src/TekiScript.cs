@@ -223,6 +223,7 @@ public class TekiScript : MonoBehaviour {
 		Teki_Status = EN_TEKI_STATUS.INIT;
 		this.gameObject.transform.localPosition = Init_Pos;
 		ColliderOnOff (false);
+		this.GetComponent<MovingObject>().enabled = false;
 
 		RenzokuAtkCt = 0;
 		RenzokuAtkNo = 0;

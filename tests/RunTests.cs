@@ -256,6 +256,22 @@ public class RunTests : World
 	}
 
 	[Fact]
+	public void AnEnemyMetAgainOnTheNextLapStaysWhereItIsPutWhileItFights()
+	{
+		Play(debug: g => { g.DebugFlg = true; g.Deb_GunDamage = 0; g.Deb_Hp = 9; }, scene: r => r.StageCtlSc.StageDatas[0].RunScore = 0);
+		run.StageNo = 8;
+		TekiScript zako = Teki(0, 0), boss = Teki(0, 1);
+		Until(() => zako.Teki_Status == EN_TEKI_STATUS.BATTLE);
+		zako.AtariTama(decimal.MaxValue);
+		Until(() => boss.Teki_Status == EN_TEKI_STATUS.BATTLE);
+		boss.AtariTama(decimal.MaxValue);
+		Until(() => run.StageNo == 9 && zako.Teki_Status == EN_TEKI_STATUS.BATTLE);
+		Vector3 at = zako.transform.position;
+		Engine.Run(1f);
+		Assert.Equal(at, zako.transform.position);
+	}
+
+	[Fact]
 	public void CoinsAddTheirPointsOnceAndTheHeartALifeUpToTheTable()
 	{
 		Play(scene: r => r.StageCtlSc.StageDatas[0].RunScore = 0);

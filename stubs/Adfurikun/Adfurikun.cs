@@ -21,7 +21,6 @@ public class AdfurikunUtility : MonoBehaviour
 	class CustomAd { public bool loaded, shown; }
 	readonly List<CustomAd> customAds = new List<CustomAd>();
 
-	/// <summary>How many custom-size ads were added.</summary>
 	/// <summary>Whether the custom-size ad at the index is on screen.</summary>
 	public bool IsCustomAdShown(int index) { return index >= 0 && index < customAds.Count && customAds[index].shown; }
 
