@@ -210,7 +210,7 @@ public class PlayerDataManagerScript : SingletonMonoBehaviour<PlayerDataManagerS
 			Debug.LogError("Err = " + e.Message);
 			rc = true;
 		}
-		catch (System.FormatException e) {
+		catch (System.Exception e) when (e is System.FormatException || e is System.ArgumentException) {
 			//逆シリアル化できませんでした
 			Debug.LogError("PlayerData FormatError: " + e.Message);
 			rc = true;

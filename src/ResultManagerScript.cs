@@ -82,11 +82,11 @@ public class ResultManagerScript : MonoBehaviour {
 				PresentObj.SetActive (true);
 				logSave_flg = true;
 				movieCt_flg = true;
+				SetKanjyouIcon( EN_KANJYOU_ICON.PRESENT );
 			} else {
 				PDataMSc.GameData.MovieKoukokuCt = 0;
+				PresentObj.SetActive (false);
 			}
-
-			SetKanjyouIcon( EN_KANJYOU_ICON.PRESENT );
 
 		} else {
 

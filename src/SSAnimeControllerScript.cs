@@ -78,7 +78,9 @@ public class SSAnimeControllerScript : MonoBehaviour
 				SSRoot.AnimationPlay(number, 0, -1, 0.0f, Script_SpriteStudio_Root.PlayStyle.NO_CHANGE, string.Empty, int.MinValue, string.Empty, int.MaxValue);
 			}else if( back_anime.Equals("anime_JumpRunFall") == true){
 				if( vspeed < 0.0f && old_vspeed >= 0.0f && ground == false){
-					number = SSRoot.IndexGetAnimation(back_anime);
+					string ts = back_anime;
+					GetGunAnimeName(ref ts);
+					number = SSRoot.IndexGetAnimation(ts);
 					SSRoot.AnimationPlay(number, 0, -1, 0.0f, Script_SpriteStudio_Root.PlayStyle.NO_CHANGE, string.Empty, int.MinValue, string.Empty, int.MaxValue);
 				}else{
 					string ts = "anime_Run";
@@ -87,7 +89,9 @@ public class SSAnimeControllerScript : MonoBehaviour
 					SSRoot.AnimationPlay(number, 0, -1, 0.0f, Script_SpriteStudio_Root.PlayStyle.NO_CHANGE, string.Empty, int.MinValue, string.Empty, int.MaxValue);
 				}
 			}else{
-				number = SSRoot.IndexGetAnimation(back_anime);
+				string ts = back_anime;
+				GetGunAnimeName(ref ts);
+				number = SSRoot.IndexGetAnimation(ts);
 				SSRoot.AnimationPlay(number, 1, -1, 0.0f, Script_SpriteStudio_Root.PlayStyle.NO_CHANGE, string.Empty, int.MinValue, string.Empty, int.MaxValue);
 			}
 		}else if (muteki == true && old_muteki == true) {

@@ -232,7 +232,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 			return;
 		}
 		
-		if (BGMIntrosource.clip == BGM[index]) 
+		if (BGMIntrosource.clip == BGM[index] && BGMIntrosource.isPlaying) 
 		{
 			return;
 		}

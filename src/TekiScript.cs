@@ -515,19 +515,18 @@ public class TekiScript : MonoBehaviour {
 		for(int i=0; i<num; i++) {
 			if(!lineframe_flg) {
 				if(Atk_Patarn[i] != EN_TEKI_ATK_PATARN.ATK_PLAYER) {
-					atk_no[cnt] = (int)Atk_Patarn[i];
+					atk_no[cnt] = i;
 					cnt++;
 				}
 			} else {
-				atk_no[cnt] = (int)Atk_Patarn[i];
+				atk_no[cnt] = i;
 				cnt++;
 			}
 		}
 
-		if (cnt > 1) {
-			// The draw returns a position in the filtered list, and the caller uses it to index
-			// Atk_Patarn directly.
-			num = Random.Range (0, cnt);
+		if (cnt > 0) {
+			// The filtered list holds indexes of Atk_Patarn, and the draw picks one of them.
+			num = atk_no[Random.Range (0, cnt)];
 		}
 		else {
 			return 0;

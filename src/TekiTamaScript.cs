@@ -89,7 +89,7 @@ public class TekiTamaScript : MonoBehaviour {
 					UpFlg = true;
 				}
 				//時間リセット
-				YTimeCt = 0.2f - YTimeCt;
+				YTimeCt = 0.2f + YTimeCt;
 			}
 		}
 	}

@@ -39,6 +39,12 @@ public class CoreTests : World
 		sm.UnPauseBGM();
 		Assert.True(bgm.isPlaying);
 		Assert.Equal("bgm_opening", bgm.clip.name);
+		AudioSource intro = src[1];
+		sm.PlayBGM_NON_LOOP(EN_BGM_KIND.BGM_MAIN);
+		Engine.Run(11f);
+		Assert.False(intro.isPlaying || bgm.isPlaying);
+		sm.PlayBGM_NON_LOOP(EN_BGM_KIND.BGM_MAIN);
+		Assert.True(intro.isPlaying);
 
 		for (int i = 0; i < 5; i++) sm.PlaySE((EN_SE_SYSTEM)i);
 		Assert.All(se, s => Assert.True(s.isPlaying));

@@ -84,11 +84,11 @@ public class ResultTests : World
 		Assert.Contains("InterstitialAd: shown", Engine.Log);
 		Assert.False(Social.Scores.ContainsKey("leaderboard_retry_ct"));
 
-		// no video prepared: the gift icon stays, no present, the counter stays at 0
+		// no video prepared: no gift icon, no present, the counter stays at 0
 		Managers(d => { d.MaxPoint = 2000; d.MovieKoukokuCt = 0; d.ZenmenKoukokuCt = 0; });
 		AdManager.Instance.transform.FindChild("AdfurikunMovieRewardUtility").GetComponent<AdfurikunMovieRewardUtility>().appID = "";
 		Result(300);
-		Assert.Equal(("gift", false, 0, 0), (Icon(), Find("PresentButton") != null, Data.MovieKoukokuCt, Data.ZenmenKoukokuCt));
+		Assert.Equal(((string)null, false, 0, 0), (Icon(), Find("PresentButton") != null, Data.MovieKoukokuCt, Data.ZenmenKoukokuCt));
 		Assert.DoesNotContain("InterstitialAd: shown", Engine.Log);
 
 		Managers(d => { d.MaxPoint = 2000; d.MovieKoukokuCt = 3; });

@@ -185,6 +185,15 @@ public class RunTests : World
 			Assert.Equal(expect.TryGetValue(p, out int n) ? n : 1, shots.Length);
 			Assert.Equal(p.ToString().EndsWith("VIEWON"), shots.All(s => s.transform.parent == GameObject.Find("View").transform));
 		}
+
+		// Above y 1 no player-aimed shot (here a floor, to tell it apart) is made, and the last pattern is drawn too.
+		zako.Atk_Patarn = new[] { EN_TEKI_ATK_PATARN.ATK_LINE_3REN, EN_TEKI_ATK_PATARN.ATK_PLAYER, EN_TEKI_ATK_PATARN.ATK_RANDOM_1TAMA, EN_TEKI_ATK_PATARN.ATK_FIX_1TAMA };
+		zako.AtkObj = new[] { made[EN_TEKI_ATK_PATARN.ATK_LINE], made[EN_TEKI_ATK_PATARN.ATK_YUKA], made[EN_TEKI_ATK_PATARN.ATK_LINE], made[EN_TEKI_ATK_PATARN.ATK_FIX_1TAMA] };
+		zako.AtkSpeed = new[] { 3f, 3f, 3f, 3f };
+		zako.AtkPointObj.transform.position += new Vector3(0, 3 - zako.AtkPointObj.transform.position.y, 0);
+		var old = new HashSet<GameObject>(Engine.LiveObjects());
+		bool Made(GameObject prefab) { return Engine.LiveObjects().Any(g => g.name == prefab.name + "(Clone)" && !old.Contains(g)); }
+		Until(() => { run.BaseGroundObj.transform.position = Vector3.zero; Assert.False(Made(zako.AtkObj[1])); return Made(zako.AtkObj[3]); });
 	}
 
 	[Fact]
@@ -256,7 +265,7 @@ public class RunTests : World
 	}
 
 	[Fact]
-	public void AnEnemyMetAgainOnTheNextLapStaysWhereItIsPutWhileItFights()
+	public void AnEnemyMetAgainOnTheNextLapStaysWhereItIsPutWhileItFightsAndTheLapsStopAtTheLast()
 	{
 		Play(debug: g => { g.DebugFlg = true; g.Deb_GunDamage = 0; g.Deb_Hp = 9; }, scene: r => r.StageCtlSc.StageDatas[0].RunScore = 0);
 		run.StageNo = 8;
@@ -269,6 +278,13 @@ public class RunTests : World
 		Vector3 at = zako.transform.position;
 		Engine.Run(1f);
 		Assert.Equal(at, zako.transform.position);
+
+		run.StageNo = 35;
+		zako.AtariTama(decimal.MaxValue);
+		Until(() => boss.Teki_Status == EN_TEKI_STATUS.BATTLE);
+		boss.AtariTama(decimal.MaxValue);
+		Until(() => run.Status == EN_GAME_STATUS.RUN && run.StageNo == 36);
+		Assert.Equal((3, 0), (run.ShuukaiNum, run.LoopStageNo));
 	}
 
 	[Fact]

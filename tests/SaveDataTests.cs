@@ -51,7 +51,8 @@ public class SaveDataTests : World
 		pd.GameData.PlayCt = 3;
 		pd.SaveData();
 		byte[] good = File.ReadAllBytes(SaveFile);
-		foreach (byte[] bad in new[] { good[..(good.Length / 2)], new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 } })
+		byte[] twice = new AesCryptography().Encrypt(new BoxingPacker().Pack(new[] { new KeyValuePair<int, int>(1, 1), new KeyValuePair<int, int>(1, 2) }));
+		foreach (byte[] bad in new[] { good[..(good.Length / 2)], new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 }, twice })
 		{
 			File.WriteAllBytes(SaveFile, bad);
 			Start();
@@ -112,6 +113,8 @@ public class SaveDataTests : World
 		map = (IDictionary<object, object>)Round(new[] { new KeyValuePair<int, bool>(7, true) });
 		Assert.Equal(true, map[7]);
 		Assert.Throws<FormatException>(() => bp.Unpack(new byte[0]));
+		Assert.Equal(new byte[] { 0x81, 0xa1, (byte)'a', 0x01 }, bp.Pack(new Hashtable { { "a", 1 } }));
 		Assert.Throws<NotSupportedException>(() => bp.Pack('x'));
+		Assert.Throws<NotSupportedException>(() => bp.Pack(new object[] { new object() }));
 	}
 }

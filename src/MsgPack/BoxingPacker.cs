@@ -114,6 +114,12 @@ namespace MsgPack
 				return;
 			}
 
+			// Strings are written as raw bytes; any other type throws.
+			if (type.Equals (typeof( string ))) {
+				writer.Write ((string)o);
+				return;
+			}
+			throw new NotSupportedException ();
 		}
 
 		/// <summary>ストリームから読み込む</summary>

@@ -331,8 +331,13 @@ namespace MoreMountains.InfiniteRunnerEngine
 
             StageNo++;
             // The stage number keeps increasing. The loop and the stage within the loop are
-            // derived from it. With 9 stage datas, StageNo 10 gives loop 1 and stage 1.
+            // derived from it. With 9 stage datas, StageNo 10 gives loop 1 and stage 1. The loop
+            // stops at 3, as in Start.
             ShuukaiNum = StageNo / StageCtlSc.StageDatas.Length;
+            if (ShuukaiNum > 3)
+            {
+                ShuukaiNum = 3;
+            }
             LoopStageNo = StageNo % StageCtlSc.StageDatas.Length;
             StageCtlSc.SetStageNo(StageNo);
             ViewHeartObj();
@@ -471,12 +476,11 @@ namespace MoreMountains.InfiniteRunnerEngine
         {
             if (status)
             {
-                StartCoroutine(IncrementScore());
+                StartCoroutine(_scoreCoroutine = IncrementScore());
             }
             else
             {
-                // StopCoroutine is given a new iterator here, not the one that was started.
-                StopCoroutine(IncrementScore());
+                StopCoroutine(_scoreCoroutine);
             }
         }
 
