@@ -118,8 +118,8 @@ public class AdManager : SingletonMonoBehaviour<AdManager> {
 		// 360 and h = 300.
 		dpi = Screen.dpi / 160.0f;
 		
-		float	log_w = (float)(Screen.width) / dpi;
-		float	log_h = (float)(Screen.height) / dpi;
+		float	log_w = Screen.width / dpi;
+		float	log_h = Screen.height / dpi;
 		
 		float	w, h;
 		float	x = 0;

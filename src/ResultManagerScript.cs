@@ -580,37 +580,37 @@ public class ResultManagerScript : MonoBehaviour {
 		
 		// Each stat's current level indexes the cost table row for that stat's next purchase.
 		stPoint = PDataMSc.ExPlayerStatusData.param[PDataMSc.GameData.GunDamageLv].GunDamagePoint;
-		if( (decimal)stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
+		if( stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
 			StoreBadgeObj.SetActive( true );
 			return ;
 		}
 		
 		stPoint = PDataMSc.ExPlayerStatusData.param[PDataMSc.GameData.GunKankakuLv].GunKankakuPoint;
-		if( (decimal)stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
+		if( stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
 			StoreBadgeObj.SetActive( true );
 			return ;
 		}
 		
 		stPoint = PDataMSc.ExPlayerStatusData.param[PDataMSc.GameData.GunKoukaTimeLv].GunTimePoint;
-		if( (decimal)stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
+		if( stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
 			StoreBadgeObj.SetActive( true );
 			return ;
 		}
 		
 		stPoint = PDataMSc.ExPlayerStatusData.param[PDataMSc.GameData.HpLv].HpNumPoint;
-		if( (decimal)stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
+		if( stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
 			StoreBadgeObj.SetActive( true );
 			return ;
 		}
 		
 		stPoint = PDataMSc.ExPlayerStatusData.param[PDataMSc.GameData.JumpLv].JumpNumPoint;
-		if( (decimal)stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
+		if( stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
 			StoreBadgeObj.SetActive( true );
 			return ;
 		}
 		
 		stPoint = PDataMSc.ExPlayerStatusData.param[PDataMSc.GameData.LuckLv].LuckPoint;
-		if( (decimal)stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
+		if( stPoint <= PDataMSc.GameData.Point && stPoint != -1 ) {
 			StoreBadgeObj.SetActive( true );
 			return ;
 		}

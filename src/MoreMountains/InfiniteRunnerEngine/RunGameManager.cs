@@ -179,7 +179,7 @@ namespace MoreMountains.InfiniteRunnerEngine
         // 読むキラキラ
         private void ReadParticle()
         {
-            Vector3 make_pos = new Vector3((float)100f, (float)0, (float)0);     // とりあえず左側の奥の見えない位置で
+            Vector3 make_pos = new Vector3(100f, 0, 0);     // とりあえず左側の奥の見えない位置で
             for (int i = 0; i < StartReadParticles.Length; i++)
             {
                 Instantiate(StartReadParticles[i], make_pos, Quaternion.identity);
@@ -615,7 +615,7 @@ namespace MoreMountains.InfiniteRunnerEngine
                 else
                 {
                     // A respawn keeps the restart point's height but uses x 0.
-                    newPlayer.transform.position = new Vector2(0, (float)RestartPosition.transform.position.y); ;
+                    newPlayer.transform.position = new Vector2(0, RestartPosition.transform.position.y);
                 }
                 newPlayer.SetInitialPosition(newPlayer.transform.position);
                 newPlayer.SetPlayerData(PlayerData.JumpCt, PlayerData.GunDamage, PlayerData.GunKankaku, PlayerData.GunTime, first_flg) ;
@@ -696,7 +696,7 @@ namespace MoreMountains.InfiniteRunnerEngine
                     PDataMSc.GameData.MaxPoint = NowPoints;
                 }
                 PDataMSc.KonkaiPoint = NowPoints;
-                PDataMSc.AddPoint((decimal)NowPoints);
+                PDataMSc.AddPoint(NowPoints);
                 PDataMSc.KonkaiClearStageNo = StageNo;
                 // While the tutorial is in progress, the ad counters and the play count are not
                 // changed.
