@@ -262,15 +262,15 @@ public class AdManager : SingletonMonoBehaviour<AdManager> {
 	/// </summary>
 	public bool ShowInterstitial(){
 		
-		bool flag = false;
+		bool show_flg = false;
 
 		// インターステシャルを表示する
 		if (interstitial.IsLoaded ()) {
 			interstitial.Show ();
-			flag = true;
+			show_flg = true;
 		}
 
-		return	flag;
+		return	show_flg;
 	}
 
 

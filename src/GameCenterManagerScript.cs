@@ -20,7 +20,7 @@ public class GameCenterManagerScript : SingletonMonoBehaviour<GameCenterManagerS
 		if(this != SingletonMonoBehaviour<GameCenterManagerScript>.Instance){
 			// Awake on a second copy, such as one brought in by reloading a scene, removes that
 			// copy so only the first instance lives on.
-			Destroy(base.gameObject);
+			Destroy(this.gameObject);
 			return;
 		}
 

@@ -33,7 +33,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 		if(this != SingletonMonoBehaviour<GameManagerScript>.Instance){
 			// A duplicate from a scene reload is removed so the debug values below keep the first
 			// instance's settings.
-			Destroy(base.gameObject);
+			Destroy(this.gameObject);
 			return;
 		}
 

@@ -82,7 +82,7 @@ public class PlayerDataManagerScript : SingletonMonoBehaviour<PlayerDataManagerS
 		if(this != SingletonMonoBehaviour<PlayerDataManagerScript>.Instance){
 			// A copy brought in by a scene reload is removed before it can load or overwrite the
 			// save file.
-			Destroy(base.gameObject);
+			Destroy(this.gameObject);
 			return;
 		}
 
