@@ -62,8 +62,7 @@ public class PowerUpScript : MonoBehaviour {
 	/// <param name="pkind">パワーアップの種類</param>
 	public void SetPowerUpLabels(EN_POWERUP_KIND pkind)
 	{
-		// The enum value is used as the index into PowerViewSc, while the buy buttons below use
-		// fixed indexes: HP is 4 and JUMP is 3.
+		// The enum value is the row's index into PowerViewSc, here and in the buy buttons below.
 		int IndexNo = (int)pkind;
 		long BPoint = 0;
 		int	BLvNo = 0;
@@ -164,7 +163,7 @@ public class PowerUpScript : MonoBehaviour {
 		// Points and level are saved right away, so a crash cannot undo a purchase.
 		PDataMSc.SaveData();
 
-		PowerViewSc[0].LevelupSc.DrawPowerUpObj();
+		PowerViewSc[(int)EN_POWERUP_KIND.GUN_DAMAGE].LevelupSc.DrawPowerUpObj();
 		
 		PowerUpFlg = true;
 		// All rows are refreshed, because spending points can make other rows unaffordable.
@@ -191,7 +190,7 @@ public class PowerUpScript : MonoBehaviour {
 		
 		PDataMSc.SaveData();
 
-		PowerViewSc[1].LevelupSc.DrawPowerUpObj();
+		PowerViewSc[(int)EN_POWERUP_KIND.GUN_INTERVAL].LevelupSc.DrawPowerUpObj();
 		
 		PowerUpFlg = true;
 		this.SetPowerUpLabelsAll();		
@@ -217,7 +216,7 @@ public class PowerUpScript : MonoBehaviour {
 		
 		PDataMSc.SaveData();
 
-		PowerViewSc[2].LevelupSc.DrawPowerUpObj();
+		PowerViewSc[(int)EN_POWERUP_KIND.GUN_TIME].LevelupSc.DrawPowerUpObj();
 		
 		PowerUpFlg = true;
 		this.SetPowerUpLabelsAll();
@@ -243,7 +242,7 @@ public class PowerUpScript : MonoBehaviour {
 		
 		PDataMSc.SaveData();
 
-		PowerViewSc[4].LevelupSc.DrawPowerUpObj();
+		PowerViewSc[(int)EN_POWERUP_KIND.HP].LevelupSc.DrawPowerUpObj();
 		
 		PowerUpFlg = true;
 		this.SetPowerUpLabelsAll();
@@ -269,7 +268,7 @@ public class PowerUpScript : MonoBehaviour {
 		
 		PDataMSc.SaveData();
 
-		PowerViewSc[3].LevelupSc.DrawPowerUpObj();
+		PowerViewSc[(int)EN_POWERUP_KIND.JUMP].LevelupSc.DrawPowerUpObj();
 		
 		PowerUpFlg = true;
 		this.SetPowerUpLabelsAll();
@@ -295,7 +294,7 @@ public class PowerUpScript : MonoBehaviour {
 		
 		PDataMSc.SaveData();
 
-		PowerViewSc[5].LevelupSc.DrawPowerUpObj();
+		PowerViewSc[(int)EN_POWERUP_KIND.LUCK].LevelupSc.DrawPowerUpObj();
 		
 		PowerUpFlg = true;
 		this.SetPowerUpLabelsAll();
