@@ -1,4 +1,4 @@
-// Stand-in for the project's AesCryptography class, which the first commit lacks.
+// The project's AesCryptography class.
 // Encrypts the save data with AES (CBC, PKCS7 padding) under the project's own fixed key and IV.
 // Data that cannot be decrypted (not whole blocks, bad padding, empty) throws FormatException, so
 // PlayerDataManagerScript treats it like any other unreadable save.

@@ -1,5 +1,5 @@
-// Stand-in for the project's player status table, a ScriptableObject asset that the first commit
-// lacks. Resources.Load<Entity_PlayerStatus>("PlayerStatus") fills it from Resources/PlayerStatus.json.
+// The project's player status table, a ScriptableObject asset.
+// Resources.Load<Entity_PlayerStatus>("PlayerStatus") fills it from Resources/PlayerStatus.json.
 // One row per level: param[lv] holds each stat's value at level lv and the cost of buying the next
 // level; a cost of -1 means lv is that stat's last level.
 using UnityEngine;

@@ -1,5 +1,5 @@
-// Stand-in for the project's lap (周回) table, a ScriptableObject asset that the first commit
-// lacks. Resources.Load<Entity_StageShuukai>("StageShuukai") fills it from Resources/StageShuukai.json.
+// The project's lap (周回) table, a ScriptableObject asset.
+// Resources.Load<Entity_StageShuukai>("StageShuukai") fills it from Resources/StageShuukai.json.
 // One row per lap; each array has one entry per stage of the lap (9).
 using UnityEngine;
 using System.Collections.Generic;

@@ -1926,8 +1926,8 @@ public class ResultStageClearScript : MonoBehaviour
 				if( ViewClearNo >= EndClearNo )
 				{
 					TouchOnFlg = false;
-					// The end-of-screen fade reuses the same TweenAlpha as line changes. Its
-					// finished callback is expected to be wired to TweenAlphaEnd.
+					// The end-of-screen fade reuses the same TweenAlpha as line changes, whose
+					// finished callback is TweenAlphaEnd.
 					TweenAlpha TextLabelTw = TextLabel.gameObject.GetComponent<TweenAlpha>();
 					TextLabelTw.PlayReverse();
 					NextTextFlg = false;

@@ -125,7 +125,7 @@ public class TitleManagerScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// SpringStudioアニメーションコールバック
+	/// SpriteStudioアニメーションコールバック
 	/// </summary>
     public void IconBackAnimeUserFunc(Script_SpriteStudio_Root InstanceRoot, string PartsName, int PartsID, int AnimationNo, int FrameNoDecode, int FrameNoKeyData, Library_SpriteStudio.Data.AttributeUserData Data, bool FlagWayBack)
     {
@@ -157,7 +157,7 @@ public class TitleManagerScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// SpringStudioアニメーションコールバック
+    /// SpriteStudioアニメーションコールバック
     /// </summary>
     public void TitleAnimeUserFunc(Script_SpriteStudio_Root InstanceRoot, string PartsName, int PartsID, int AnimationNo, int FrameNoDecode, int FrameNoKeyData, Library_SpriteStudio.Data.AttributeUserData Data, bool FlagWayBack)
     {
@@ -181,7 +181,7 @@ public class TitleManagerScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// SpringStudio再生終了コールバック
+    /// SpriteStudio再生終了コールバック
     /// </summary>
     public bool FunctionCallBackPlayEnd(Script_SpriteStudio_Root InstanceRoot, GameObject ObjectControl)
 	{

@@ -1,4 +1,4 @@
-// Stand-in for the MsgPack library's reader, which the first commit lacks.
+// Stand-in for the MsgPack library's reader.
 // Reads the MessagePack format one value at a time. Read() takes a prefix and, for scalars, the
 // value; for raw, array and map types it takes only the header and sets Length, and the caller
 // then reads the raw bytes (ReadValueRaw) or the Length elements (Length key/value pairs for a map).

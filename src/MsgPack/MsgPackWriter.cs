@@ -1,4 +1,4 @@
-// Stand-in for the MsgPack library's writer, which the first commit lacks.
+// Stand-in for the MsgPack library's writer.
 // Writes the MessagePack format: big-endian, the smallest encoding for each integer, strings as raw
 // bytes in UTF-8 (FixRaw, Raw16 or Raw32).
 using System;

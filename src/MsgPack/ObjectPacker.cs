@@ -1,4 +1,4 @@
-// The MsgPack library's object packer, which the first commit lacks.
+// The MsgPack library's object packer.
 // An object is written as a map from its field names (as ReflectionCache names them) to their
 // values, and read back into a new instance; keys that name no field are skipped, fields that the
 // data does not name keep the value the constructor gave them. The values go through BoxingPacker.

@@ -1,4 +1,4 @@
-// Stand-in for the MsgPack library's type prefixes, which the first commit lacks.
+// Stand-in for the MsgPack library's type prefixes.
 // The values are the first bytes of the MessagePack format (the raw-type edition, without str8
 // and bin types). Fix types name the base of their range; MsgPackReader reports them by that base.
 using System;

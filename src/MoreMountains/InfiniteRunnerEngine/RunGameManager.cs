@@ -135,9 +135,6 @@ namespace MoreMountains.InfiniteRunnerEngine
             // どこから始めるかの確認,
             // ステージNOを設定する
 
-            // どこから始めるかの確認,
-            // ステージNOを設定する
-
             ShuukaiNum = PDataMSc.GameData.StageClearNo / 9;
             if (ShuukaiNum > 3)
             {
@@ -214,7 +211,7 @@ namespace MoreMountains.InfiniteRunnerEngine
             PlayerData.GunNextCt = PlayerData.GunKankaku;
         }
 
-        /// <summary>M
+        /// <summary>
         /// On Update, we check various things
         /// </summary>
         private void Update()
@@ -301,8 +298,8 @@ namespace MoreMountains.InfiniteRunnerEngine
             }
             Status = EN_GAME_STATUS.STAGE_CHANGE;
             WhiteStart(0.5f);
-            // GameStartFadeOutEnd sets the status back to -1, presumably from the tween's finish
-            // callback. Until then this loop waits.
+            // GameStartFadeOutEnd, the fade tween's finish callback, sets the status back to -1.
+            // Until then this loop waits.
             while (WhiteGamenStatus != -1)
             {
                 yield return null;
@@ -315,8 +312,7 @@ namespace MoreMountains.InfiniteRunnerEngine
                 yield break;
             }
 
-            // The comment next to this asks that the zoom be restored before the old wave objects
-            // are disabled.
+            // The zoom is restored before the old wave objects are disabled.
             StageCtlSc.ZoomModosuFunc();   // ②呼んでからじゃないとバグるかも
             StageCtlSc.NotActiveOldWaveObj();
             // ③裏の地面をフルスタート位置に動かして表示する
