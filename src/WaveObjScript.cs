@@ -66,8 +66,8 @@ public class WaveObjScript : MonoBehaviour {
 					if(TekiSc[i].Teki_Status < EN_TEKI_STATUS.DIE) {
 						//早い段階でfalseは、無駄にループしてるだけなので、早く抜ける
 						stageclear_flg = false;
-						// The early exit can skip later enemies, so zenmetu_flg may stay true for
-						// them; it is reported only when the loop runs to the end.
+						// This enemy has already cleared zenmetu_flg above, so the later ones need no
+						// check.
 						break;
 					}
 				}
